@@ -1,0 +1,4 @@
+namespace DALBEREN.Call.Structures
+{
+    public enum BGMoveTypes { None, Wrap, Sine }
+}
