@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using GameData;
+using static DALBEREN.Call.Structures.GameData;
 using DALBEREN.Call.Core;
 using DALBEREN.Call.Structures.Bullets;
 using DALBEREN.Call.Utilities;
@@ -146,7 +146,7 @@ namespace DALBEREN.Call.Structures.Enemies
                         int j;
 
                         x = 15; ;
-                        for (j = (int)BulletTypes.Pellet; j <= (int)BulletTypes.Beam; j++)
+                        for (j = (int)BulletTypes.Pellet; j <= (int)BulletTypes.Shard; j++)
                         {
                             Bullet b = this.CreateBullet();
                             b.X = x;

@@ -19,7 +19,7 @@ namespace DALBEREN.Call.Core
         public GraphicsDevice Device { get { return graphics.GraphicsDevice; } }
         public SpriteBatch Sprite { get { return spriteBatch; } }
 
-        public GraphicsHelper(ResourceLoader resLoader, Game game)
+        public GraphicsHelper(ResourceLoader resLoader, Microsoft.Xna.Framework.Game game)
         {
             this.resLoader = resLoader;
             graphics = new GraphicsDeviceManager(game) { PreferredBackBufferWidth = 960, PreferredBackBufferHeight = 720 };
@@ -62,7 +62,7 @@ namespace DALBEREN.Call.Core
 
         public void EndScreenshot()
         {
-            string folder = Directory.GetCurrentDirectory() + @"\Screenshots\";
+            string folder = Path.Combine(Directory.GetCurrentDirectory(), "Screenshots");
             if (!Directory.Exists(folder))
             {
                 try
@@ -81,7 +81,7 @@ namespace DALBEREN.Call.Core
                 var hasFoundFilename = false;
                 for (int i = 0; i < filenameList.Length; i++)
                 {
-                    string filename = filenameList[i].Substring(filenameList[i].LastIndexOf('\\') + 1);
+                    string filename = Path.GetFileName(filenameList[i]);
                     if (filename == "screenshot" + index.ToString("000") + ".png")
                     {
                         hasFoundFilename = true;
@@ -97,7 +97,7 @@ namespace DALBEREN.Call.Core
             {
                 graphics.GraphicsDevice.SetRenderTarget(null);
                 var viewport = graphics.GraphicsDevice.Viewport;
-                using (var screenshot = new FileStream(folder + "screenshot" + index.ToString("000") + ".png", FileMode.OpenOrCreate))
+                using (var screenshot = new FileStream(Path.Combine(folder, "screenshot" + index.ToString("000") + ".png"), FileMode.OpenOrCreate))
                 {
                     screenshotTarget.SaveAsPng(screenshot, viewport.Width, viewport.Height);
                     screenshot.Flush();

@@ -4,7 +4,6 @@ using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
 using DALBEREN.Call.Structures;
 using DALBEREN.Call.Structures.Entities;
-using DALBEREN.Call.Structures.Layers;
 using DALBEREN.Call.Utilities;
 
 namespace DALBEREN.Call.Core
@@ -66,6 +65,9 @@ namespace DALBEREN.Call.Core
                 "Font/font_tiny_cyan_shadow.png");
             fontList[GameFonts.Tiny_Orange] = new GameFont(graphics, resource,
                 "Font/font_tiny_orange.png", 18, 32, 5, 14, 14, 6, 3,
+                "Font/font_tiny_cyan_shadow.png");
+            fontList[GameFonts.Tiny_Red] = new GameFont(graphics, resource,
+                "Font/font_tiny_red.png", 18, 32, 5, 14, 14, 6, 3,
                 "Font/font_tiny_cyan_shadow.png");
         }
 

@@ -3,7 +3,6 @@ namespace DALBEREN.Call.Structures.Entities
     using DALBEREN.Call.Core;
     using DALBEREN.Call.Structures;
     using DALBEREN.Call.Utilities;
-    using DALBEREN.Call.Structures.Layers;
     using Microsoft.Xna.Framework.Graphics;
 
     class EntityMarkerSymbol : GameEntity

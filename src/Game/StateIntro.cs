@@ -2,7 +2,6 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using DALBEREN.Call.Core;
-using DALBEREN.Call.Pickups;
 
 namespace DALBEREN.Call.Game
 {

@@ -3,13 +3,11 @@ using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Media;
 using DALBEREN.Call.Core;
-using DALBEREN.Call.Dialogue;
-using DALBEREN.Call.Enemies;
 using DALBEREN.Call.Game;
 
 namespace DALBEREN.Call.Structures.Dialogue
 {
-	public class DialogueSetup
+	public partial class DialogueSetup
 	{
 		#region [ Dialogue Syntax Helper ]
 

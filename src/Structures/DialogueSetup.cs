@@ -1,11 +1,9 @@
-using DALBEREN.Call.Structures.Math;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using System.Collections.Generic;
-using DALBEREN.Call.Enumerations;
 using System.Linq;
-using DialogueManager;
+using static DALBEREN.Call.Structures.Dialogue.DialogueManager;
 
 namespace DALBEREN.Call.Structures.Dialogue
 {

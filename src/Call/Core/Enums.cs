@@ -10,7 +10,7 @@ namespace DALBEREN.Call.Core
         Mono16_White, Mono16_Purple, Mono16_Yellow, Mono16_Red, 
         Mono22_White, Mono22_Red, Mono22_Yellow,
         Mono28, Mono28_Red,
-        Tiny_Cyan, Tiny_White, Tiny_Purple, Tiny_Orange
+        Tiny_Cyan, Tiny_White, Tiny_Purple, Tiny_Orange, Tiny_Red
     }
 
     public enum GameKeys

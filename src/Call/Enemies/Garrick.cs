@@ -4,7 +4,6 @@ using Microsoft.Xna.Framework;
 
 using DALBEREN.Call;
 using DALBEREN.Call.Core;
-using DALBEREN.Call.Graphics;
 using DALBEREN.Call.Structures.Bullets;
 using DALBEREN.Call.Structures.Entities;
 using DALBEREN.Call.Utilities;

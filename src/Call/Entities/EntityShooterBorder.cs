@@ -1,7 +1,6 @@
 using Microsoft.Xna.Framework;
 
 using DALBEREN.Call.Core;
-using DALBEREN.Call.Graphics;
 using DALBEREN.Call.Structures.Bullets;
 using DALBEREN.Call.Utilities;
 

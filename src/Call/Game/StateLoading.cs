@@ -8,7 +8,6 @@ using Microsoft.Xna.Framework.Input;
 using DALBEREN.Call.Core;
 using DALBEREN.Call.Structures;
 using DALBEREN.Call.Structures.Geom;
-using DALBEREN.Call.Structures.Faces;
 using DALBEREN.Call.Structures.Entities;
 using DALBEREN.Call.Structures.Bullets;
 

@@ -8,6 +8,11 @@ namespace DALBEREN.Call.Utilities
 {
     class Tools
     {
+        public const float Rightangle = (float)Math.PI / 2;
+        public const float PI_1 = (float)Math.PI;
+        public const float PI_2 = (float)Math.PI / 2;
+        public const float PI_3 = (float)Math.PI * 3 / 2;
+
         /// <summary>
         /// Convert degrees to radians.
         /// </summary>

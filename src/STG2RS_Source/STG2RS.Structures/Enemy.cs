@@ -4,14 +4,12 @@ using System.Linq;
 using Microsoft.Xna.Framework;
 using DALBEREN;
 using DALBEREN.Call;
-using DALBEREN.Call.Binary;
 
 using DALBEREN.Call.Core;
 using DALBEREN.Call.Utilities;
 using DALBEREN.Call.Structures;
 using DALBEREN.Call.Structures.Bullets;
 
-using DALBEREN.Call.Extensions;
 using DALBEREN.Call.Structures.Entities;
 using DALBEREN.Call.Structures.Geom;
 

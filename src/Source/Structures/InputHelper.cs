@@ -24,7 +24,7 @@ namespace DALBEREN.Call.Core
         protected Dictionary<GamePadButtonsEnum, bool> buttonPressed;
         protected Dictionary<GamePadButtonsEnum, int> buttonFrameCounts;
 
-        protected Dictionary<Keys, string> keyNames;
+        public Dictionary<Keys, string> keyNames;
         protected Dictionary<GamePadButtonsEnum, string> buttonNames;
 
         public bool EnableReplay { get; set; }

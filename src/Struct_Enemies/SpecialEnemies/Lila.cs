@@ -4,7 +4,6 @@ using Microsoft.Xna.Framework.Graphics;
 using DALBEREN.Call.Structures.Entities;
 using DALBEREN.Call.Structures.Bullets;
 using DALBEREN.Call.Core;
-using DALBEREN.Call.Core.SaveData;
 using DALBEREN.Call.Utilities;
 
 namespace DALBEREN.Call.Structures.Enemies

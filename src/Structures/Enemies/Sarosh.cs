@@ -347,7 +347,7 @@ namespace DALBEREN.Call.Structures.Enemies
                 {
                     float y = player.Y;
                     if (GameData.Instance.DifficultySetting ==
-                        GameData.DifficultySettings.Easy)
+                        GameData.Difficulty.Easy)
                     {
                         y = Math.Min(y, 340);
                     }

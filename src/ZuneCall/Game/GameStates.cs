@@ -1,7 +1,6 @@
 using System;
 using DALBEREN.Call.Utilities;
 
-using DALBEREN.Call.Level;
 using DALBEREN.Call.Core;
 
 namespace DALBEREN.Call.Game

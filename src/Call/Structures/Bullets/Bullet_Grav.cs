@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using Microsoft.Xna.Framework;
 using DALBEREN.Call.Core;
-using DALBEREN.Call.Pickups;
 
 namespace DALBEREN.Call.Structures.Bullets
 {

@@ -77,6 +77,8 @@ namespace DALBEREN.Call.Structures.Enemies
             return bgs;
         }
 
+        private enum AnimationIndexes { Basic, GoLeft, GoRight, StartCharge }
+
         public override void SetBasicSprite()
         {
             base.SetBasicSprite();

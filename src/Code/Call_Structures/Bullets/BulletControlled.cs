@@ -306,8 +306,8 @@ namespace DALBEREN.Call.Structures.Bullets
                     TextureName = "Bullet/bullets.png";
                     Ox = 10.5f;
                     Oy = 10.5f;
-                    if(BulletColor >= BulletColor.LargeGold)
-                        SourceRectangle = new Rectangle(0 + 21 * ((int)BulletColor - (int)BulletColor.LargeGold),204, 21, 21);
+                    if(BulletColor >= BulletColor.CHearts)
+                        SourceRectangle = new Rectangle(0 + 21 * ((int)BulletColor - (int)BulletColor.CHearts),204, 21, 21);
                     else
                         SourceRectangle = new Rectangle(0 + colorOffset, 66, 21, 21);
                     Face_Move_Dir = true;

@@ -151,7 +151,7 @@ namespace DALBEREN.Call.Structures.Bullets
                 this.SpeedLimit = curPropSet.speedLimit.Value;
             }
 
-            if (curPropSet.bulletType != BulletTypes.NormalTypeColoured)
+            if (curPropSet.bulletType != BulletTypes.None)
             {
                 // Type given.
                 if (curPropSet.bulletColor != BulletColor.None)

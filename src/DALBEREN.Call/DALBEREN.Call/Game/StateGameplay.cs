@@ -410,7 +410,7 @@ namespace DALBEREN.Call.Game
 				if (bullet.Owner == BulletOwner.Enemy && bullet.SpriteBlendType == BlendTypes.Default && bullet.DrawOrder == BulletDrawOrder.First)
 					bullet.Draw();
 			foreach (Bullet bullet in bulletList)
-				if (bullet.Owner == BulletOwner.Enemy && bullet.SpriteBlendType == BlendTypes.Default && bullet.DrawOrder == BulletDrawOrder.Normal)
+				if (bullet.Owner == BulletOwner.Enemy && bullet.SpriteBlendType == BlendTypes.Default && bullet.DrawOrder == BulletDrawOrder.Default)
 					bullet.Draw();
 			foreach (Bullet bullet in bulletList)
 				if (bullet.Owner == BulletOwner.Enemy && bullet.SpriteBlendType == BlendTypes.Default && bullet.DrawOrder == BulletDrawOrder.Last)
@@ -1264,14 +1264,14 @@ namespace DALBEREN.Call.Game
 			lives = 8;
 			WipeCharge = 1;
 			int backgroundStage;
-			if (testAttack < GameData.EnemyAtks.Test_Card30) backgroundStage = 1;
-			else if (testAttack < GameData.EnemyAtks.Test_Card36) backgroundStage = 4;
-			else if (testAttack < GameData.EnemyAtks.Test_Card43) backgroundStage = 5;
-			else if (testAttack < GameData.EnemyAtks.Test_Card51) backgroundStage = 6;
-			else if (testAttack < GameData.EnemyAtks.Test_Card59) backgroundStage = 7;
-			else if (testAttack < GameData.EnemyAtks.Test_Card69) backgroundStage = 8;
-			else if (testAttack < GameData.EnemyAtks.Test_Card80) backgroundStage = 9;
-			else if (testAttack < GameData.EnemyAtks.Test_Card92) backgroundStage = 10;
+			if (testAttack < GameData.EnemyAtks.Ale1) backgroundStage = 1;
+			else if (testAttack < GameData.EnemyAtks.Nat1) backgroundStage = 4;
+			else if (testAttack < GameData.EnemyAtks.Sar1) backgroundStage = 5;
+			else if (testAttack < GameData.EnemyAtks.EnmS1) backgroundStage = 6;
+			else if (testAttack < GameData.EnemyAtks.Rom1) backgroundStage = 7;
+			else if (testAttack < GameData.EnemyAtks.Lil1) backgroundStage = 8;
+			else if (testAttack < GameData.EnemyAtks.Edg1) backgroundStage = 9;
+			else if (testAttack < GameData.EnemyAtks.Enx1) backgroundStage = 10;
 			else backgroundStage = 1;
 			CreateStageBackground(backgroundStage);
 
@@ -1937,22 +1937,22 @@ namespace DALBEREN.Call.Game
 					attack.Add(testAttack);
 					if (testAttack == GameData.EnemyAtks.Test)
 						newEnemy = new Charon(graphics, sound, player, attack, RegisterBullet, RegisterEntity);
-					else if (testAttack < GameData.EnemyAtks.Test_Card4) newEnemy = new Sinu(graphics, sound, player, attack, RegisterBullet, RegisterEntity);
-					else if (testAttack < GameData.EnemyAtks.Test_Card9) newEnemy = new Garrick(graphics, sound, player, attack, RegisterBullet, RegisterEntity);
-					else if (testAttack < GameData.EnemyAtks.Test_Card11) newEnemy = new Wendy(graphics, sound, player, attack, RegisterBullet, RegisterEntity);
-					else if (testAttack < GameData.EnemyAtks.Test_Card16) newEnemy = new Maurice(graphics, sound, player, attack, RegisterBullet, RegisterEntity);
-					else if (testAttack < GameData.EnemyAtks.Test_Card18) newEnemy = new Wilson(graphics, sound, player, attack, RegisterBullet, RegisterEntity);
-					else if (testAttack < GameData.EnemyAtks.Test_Card23) newEnemy = new Melanie(graphics, sound, player, attack, RegisterBullet, RegisterEntity);
-					else if (testAttack < GameData.EnemyAtks.Test_Card25) newEnemy = new Charon(graphics, sound, player, attack, RegisterBullet, RegisterEntity);
-					else if (testAttack < GameData.EnemyAtks.Test_Card30) newEnemy = new Lin(graphics, sound, player, attack, RegisterBullet, RegisterEntity);
-					else if (testAttack < GameData.EnemyAtks.Test_Card36) newEnemy = new Alexander(graphics, sound, player, attack, RegisterBullet, RegisterEntity);
-					else if (testAttack < GameData.EnemyAtks.Test_Card43) newEnemy = new Natasha(graphics, sound, player, attack, RegisterBullet, RegisterEntity);
-					else if (testAttack < GameData.EnemyAtks.Test_Card51) newEnemy = new Sarosh(graphics, sound, player, attack, RegisterBullet, RegisterEntity);
-					else if (testAttack < GameData.EnemyAtks.Test_Card59) newEnemy = new Enma(graphics, sound, player, attack, RegisterBullet, RegisterEntity);
-					else if (testAttack < GameData.EnemyAtks.Test_Card69) { remusEnemy = new Remus(graphics, sound, player, attack, RegisterBullet, RegisterEntity); newEnemy = new Romulus(graphics, sound, player, remusEnemy, attack, RegisterBullet, RegisterEntity); }
-					else if (testAttack < GameData.EnemyAtks.Test_Card80) newEnemy = new Lila(graphics, sound, player, attack, RegisterBullet, RegisterEntity);
-					else if (testAttack < GameData.EnemyAtks.Test_Card92) newEnemy = new Edgar(graphics, sound, player, attack, RegisterBullet, RegisterEntity);
-					else if (testAttack < GameData.EnemyAtks.Test_Card97) newEnemy = new EnmaEx(graphics, sound, player, attack, RegisterBullet, RegisterEntity);
+					else if (testAttack < GameData.EnemyAtks.Gar1) newEnemy = new Sinu(graphics, sound, player, attack, RegisterBullet, RegisterEntity);
+					else if (testAttack < GameData.EnemyAtks.Wen1) newEnemy = new Garrick(graphics, sound, player, attack, RegisterBullet, RegisterEntity);
+					else if (testAttack < GameData.EnemyAtks.Mau1) newEnemy = new Wendy(graphics, sound, player, attack, RegisterBullet, RegisterEntity);
+					else if (testAttack < GameData.EnemyAtks.Wil1) newEnemy = new Maurice(graphics, sound, player, attack, RegisterBullet, RegisterEntity);
+					else if (testAttack < GameData.EnemyAtks.Mel1) newEnemy = new Wilson(graphics, sound, player, attack, RegisterBullet, RegisterEntity);
+					else if (testAttack < GameData.EnemyAtks.Cha1) newEnemy = new Melanie(graphics, sound, player, attack, RegisterBullet, RegisterEntity);
+					else if (testAttack < GameData.EnemyAtks.Lin1) newEnemy = new Charon(graphics, sound, player, attack, RegisterBullet, RegisterEntity);
+					else if (testAttack < GameData.EnemyAtks.Ale1) newEnemy = new Lin(graphics, sound, player, attack, RegisterBullet, RegisterEntity);
+					else if (testAttack < GameData.EnemyAtks.Nat1) newEnemy = new Alexander(graphics, sound, player, attack, RegisterBullet, RegisterEntity);
+					else if (testAttack < GameData.EnemyAtks.Sar1) newEnemy = new Natasha(graphics, sound, player, attack, RegisterBullet, RegisterEntity);
+					else if (testAttack < GameData.EnemyAtks.EnmS1) newEnemy = new Sarosh(graphics, sound, player, attack, RegisterBullet, RegisterEntity);
+					else if (testAttack < GameData.EnemyAtks.Rom1) newEnemy = new Enma(graphics, sound, player, attack, RegisterBullet, RegisterEntity);
+					else if (testAttack < GameData.EnemyAtks.Lil1) { remusEnemy = new Remus(graphics, sound, player, attack, RegisterBullet, RegisterEntity); newEnemy = new Romulus(graphics, sound, player, remusEnemy, attack, RegisterBullet, RegisterEntity); }
+					else if (testAttack < GameData.EnemyAtks.Edg1) newEnemy = new Lila(graphics, sound, player, attack, RegisterBullet, RegisterEntity);
+					else if (testAttack < GameData.EnemyAtks.Enx1) newEnemy = new Edgar(graphics, sound, player, attack, RegisterBullet, RegisterEntity);
+					else if (testAttack < GameData.EnemyAtks.Her1) newEnemy = new EnmaEx(graphics, sound, player, attack, RegisterBullet, RegisterEntity);
 					else newEnemy = new Herelia(graphics, sound, player, attack, RegisterBullet, RegisterEntity);
 					break;
 			}

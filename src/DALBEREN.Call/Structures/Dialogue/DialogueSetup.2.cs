@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
-using DALBEREN.Call.Managers;
 
 namespace DALBEREN.Call.Structures.Dialogue {
 	public partial class DialogueSetup {

@@ -3,30 +3,9 @@ using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using DALBEREN.Call.Structures;
-using DALBEREN.Structures.Dialogue;
-using DALBEREN.Structures.Images;
-using DALBEREN.Structures.Graphics;
-using DALBEREN.Structures.Images.UI;
-using DALBEREN.Structures.Images.Enumerated;
-using DALBEREN.Structures;
-using DALBEREN.Structures.Maps;
-using DALBEREN.Structures.Maps.Enumerated;
-using DALBEREN.Structures.Audio;
-using DALBEREN.Structures.Audio.Enumerated;
-using DALBEREN.Structures.Characters;
-using DALBEREN.Structures.Effects;
-using DALBEREN.Structures.Effects.Types;
-using DALBEREN.Structures.Cutscenes;
-using DALBEREN.Structures.Cutscenes.Enumerated;
-using DALBEREN.Structures.Imported;
-using DALBEREN.Structures.InGame;
-using DALBEREN.Structures.InGame.Types;
-using DALBEREN.Structures.InGame.Enumerated;
-using DALBEREN.Structures.Effects.Enumerated;
 
 namespace DALBEREN.Call.Structures.Dialogue
 {

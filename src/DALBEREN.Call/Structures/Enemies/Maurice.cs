@@ -4,9 +4,8 @@ using Microsoft.Xna.Framework;
 using DALBEREN.Call.Core;
 using DALBEREN.Call.Structures.Bullets;
 using DALBEREN.Call.Structures.Entities;
-using DALBEREN.Call.Scenes;
 using DALBEREN.Call.Utilities;
-using GameData;
+using static DALBEREN.Call.Structures.GameData;
 
 namespace DALBEREN.Call.Structures.Enemies
 {

@@ -1095,7 +1095,7 @@ namespace DALBEREN.Call.Structures.Enemies
                 attackCounter++;
                 if (attackCounter > 30)
                 {
-                    if ((X > player.X && X > 50) || X > GlobalSettings.GameAreaWidth - 50)
+                    if ((X > player.X && X > 50) || X > Constants.GAME_WIDTH - 50)
                     {
                         MoveTo(X - 40 - Tools.GetRandom(25f), Y, .5f);
                         SetSpriteLeft();
@@ -1158,7 +1158,7 @@ namespace DALBEREN.Call.Structures.Enemies
                 attackCounter++;
                 if (attackCounter > 30)
                 {
-                    if ((X > player.X && X > 50) || X > GlobalSettings.GameAreaWidth - 50)
+                    if ((X > player.X && X > 50) || X > Constants.GAME_WIDTH - 50)
                     {
                         MoveTo(X - 40 - Tools.GetRandom(25f), Y, .5f);
                         SetSpriteLeft();
@@ -1750,7 +1750,7 @@ namespace DALBEREN.Call.Structures.Enemies
                 SetSpriteAttack();
 
                 Bullet b = null;
-                b.X = GlobalSettings.GameAreaWidth / 2;
+                b.X = Constants.GAME_WIDTH / 2;
                 b.Y = 0;
                 b.BulletAngle = Tools.DegToRad(180);
                 b.OutOfBoundsMargin = 100;
@@ -1856,24 +1856,24 @@ namespace DALBEREN.Call.Structures.Enemies
                 switch (HerS8_attackpattern)
                 {
                     case 0:
-                        x1 = (X < GlobalSettings.GameAreaWidth / 2) ?
-                            GlobalSettings.GameAreaWidth : 0;
+                        x1 = (X < Constants.GAME_WIDTH / 2) ?
+                            Constants.GAME_WIDTH : 0;
                         y1 = Y + 62;
                         break;
                     case 1:
                         x1 = X - 63;
-                        y1 = (Y < GlobalSettings.GameAreaHeight/2) ?
-                            GlobalSettings.GameAreaHeight : 0;
+                        y1 = (Y < Constants.GAME_HEIGHT/2) ?
+                            Constants.GAME_HEIGHT : 0;
                         break;
                     case 2:
-                        x1 = (X < GlobalSettings.GameAreaWidth / 2) ?
-                            GlobalSettings.GameAreaWidth : 0;
+                        x1 = (X < Constants.GAME_WIDTH / 2) ?
+                            Constants.GAME_WIDTH : 0;
                         y1 = Y - 62;
                         break;
                     case 3:
                         x1 = X - 63;
-                        y1 = (Y < GlobalSettings.GameAreaHeight / 2) ?
-                            GlobalSettings.GameAreaHeight : 0;
+                        y1 = (Y < Constants.GAME_HEIGHT / 2) ?
+                            Constants.GAME_HEIGHT : 0;
                         break;
                 }
 
@@ -1929,7 +1929,7 @@ namespace DALBEREN.Call.Structures.Enemies
                     attackCounter = 0;
                     attackPhase = 2;
 
-                    if (HerS8_attackpattern == 0 && Y >= GlobalSettings.GameAreaHeight - 10
+                    if (HerS8_attackpattern == 0 && Y >= Constants.GAME_HEIGHT - 10
                         || HerS8_attackpattern == 1 && X <= 10
                         || HerS8_attackpattern == 2 && Y <= 10
                         || HerS8_attackpattern == 3 && X <= 10
@@ -2071,7 +2071,7 @@ namespace DALBEREN.Call.Structures.Enemies
                     b.SetType(BulletTypes.Oval, BulletColor.Red);
                     b.X = Tools.GetSine((timer) * cycles + i, 1000, 1000 * 2, 73.492f) % 400f - 10;
                     b.X += Tools.GetRandom(5f);
-                    b.Y = GlobalSettings.GameAreaHeight;
+                    b.Y = Constants.GAME_HEIGHT;
                     b.BulletAngle = Tools.DegToRad(0);
                     b.Speed = .325f + Tools.GetRandom(.15f);
 

@@ -7,14 +7,12 @@ namespace DALBEREN.Call.Structures
 
     using DALBEREN;
     using DALBEREN.Call;
-    using DALBEREN.Call.Binary;
 
     using DALBEREN.Call.Core;
     using DALBEREN.Call.Utilities;
     using DALBEREN.Call.Structures;
     using DALBEREN.Call.Structures.Bullets;
 
-    using DALBEREN.Call.Extensions;
 
     #endregion
 

@@ -4,13 +4,11 @@ namespace DALBEREN.Call.Core {
 	using Microsoft.Xna.Framework;
 	
 	using DALBEREN;
-	using DALBEREN.Call.Binary;
 
 	using DALBEREN.Call.Core;
 	using DALBEREN.Call.Utilities;
 	using DALBEREN.Call.Structures;
 
-	using DALBEREN.Call.Extensions;
 
 	#endregion
 
@@ -27,6 +25,9 @@ namespace DALBEREN.Call.Core {
 		private int frameTimer = 0;
 
         private LoopTypes loopType = LoopTypes.Loop;
+
+		public int Width { get { return frameWidth; } }
+		public int Height { get { return frameHeight; } }
 
 		#region Methods
 
@@ -87,7 +88,7 @@ namespace DALBEREN.Call.Core {
 				if (frameIndex >= frameCount) {
 					if (loopType == LoopTypes.Loop)
 						frameIndex = 0;
-					else if (loopType == LoopTypes.PingPong)
+					else if (loopType == LoopTypes.NoLoop)
 						frameIndex -= 1;
 					else if (loopType == LoopTypes.DestroyAfter) {
 						Dispose();

@@ -3,13 +3,11 @@ using System.Linq;
 using Microsoft.Xna.Framework;
 
 using DALBEREN;
-using DALBEREN.Call.Binary;
 
 using DALBEREN.Call.Core;
 using DALBEREN.Call.Utilities;
 using DALBEREN.Call.Structures;
 
-using DALBEREN.Call.Extensions;
 
 
 namespace DALBEREN.Call.Core

@@ -4,8 +4,6 @@ namespace DALBEREN.Call.Core {
     using Microsoft.Xna.Framework;
     	
     using DALBEREN;
-    using DALBEREN.Call.Binary;
-    using DALBEREN.Call.Extensions;
     using DALBEREN.Call.Utilities;
     using DALBEREN.Call.Structures;
     using DALBEREN.Call.Structures.Bullets;

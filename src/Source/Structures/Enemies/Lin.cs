@@ -257,7 +257,7 @@ namespace DALBEREN.Call.Structures.Enemies
           {
             Bullet_Ex.BulletPropSet p = new Bullet_Ex.BulletPropSet();
             Bullet_Ex bullet = CreateBullet_Ex();
-            bullet.SetType(BulletTypes.Oval, attackFlag1 ? BulletColor.TealBlue : BulletColor.Green);
+            bullet.SetType(BulletTypes.Oval, attackFlag1 ? BulletColor.Cyan : BulletColor.Green);
 
             float bulletAngle = Tools.DegToRad(angle + timer1 / 4f * 3);
             p.timer = 15 + 3 * (5 - timer2);

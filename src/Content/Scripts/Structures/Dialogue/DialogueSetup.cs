@@ -1,7 +1,7 @@
 namespace DALBEREN.Call.Structures.Dialogue
 {
     using System.Collections.Generic;
-    using DialogueManager;
+    using static DALBEREN.Call.Structures.Dialogue.DialogueManager;
 
     /// <summary>
     /// Used to simplify the dialogue in the Dialogue Manager by creating a

@@ -1,8 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using DALBEREN.Call.RPGdef;
-using DALBEREN.Call.StoryManager;
-using Storyboard;
 
 namespace DALBEREN.Call.Structures.Dialogue
 {

@@ -3,7 +3,7 @@ namespace DALBEREN.Call.Structures.Enemies
     using Microsoft.Xna.Framework;
     using DALBEREN.Call;
     using DALBEREN.Call.Core;
-    using DALBEREN.Call.Core.GameSprite;
+    using static DALBEREN.Call.Core.GameSprite;
     using DALBEREN.Call.Structures.Bullets;
     using DALBEREN.Call.Structures.Entities;
     using DALBEREN.Call.Utilities;

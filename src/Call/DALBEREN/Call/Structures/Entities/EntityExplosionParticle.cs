@@ -1,7 +1,7 @@
 namespace DALBEREN.Call.Structures.Entities
 {
     using DALBEREN.Call.Core;
-    using DALBEREN.Call.Core.GameSprite;
+    using static DALBEREN.Call.Core.GameSprite;
     using System;
     using System.Runtime.CompilerServices;
 
