@@ -1,0 +1,110 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using DALBEREN.Call;
+using DALBEREN.Call.Game;
+using Microsoft.Xna.Framework.Audio;
+using Microsoft.Xna.Framework.Input;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Call.Tests
+{
+    /// <summary>
+    /// Starts the game as Program does, in a fresh working folder, and runs it frame by frame
+    /// with the keys that a test holds down (MonoGame's keyboard list, which SDL's key events fill).
+    /// </summary>
+    public sealed class GameDriver : IDisposable
+    {
+        private static readonly List<Keys> heldKeys = new List<Keys>();
+        private readonly string oldFolder = Directory.GetCurrentDirectory();
+
+        public GameMain Game { get; private set; }
+        public string Folder { get; private set; }
+        public bool Exited { get; private set; }
+
+        public GameDriver() : this(NewFolder()) { }
+
+        public GameDriver(string folder)
+        {
+            Folder = folder;
+            Directory.SetCurrentDirectory(folder);
+            heldKeys.Clear();
+            // A game's Dispose closes OpenAL, which MonoGame opens once a process: open it again
+            typeof(SoundEffect).GetMethod("PlatformInitialize", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+            Game = new GameMain();
+            typeof(Keyboard).GetField("_keys", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, heldKeys);
+            Game.IsFixedTimeStep = false;
+            Game.Exiting += (s, e) => Exited = true;
+            Game.RunOneFrame();
+        }
+
+        public static string NewFolder()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "call-tests-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            return folder;
+        }
+
+        public IGameState State
+        {
+            get { return ((GameStates)typeof(GameMain).GetField("gameStates", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Game)).CurrentState; }
+        }
+
+        public T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
+        /// <summary>Runs one frame with these keys held.</summary>
+        public void Frame(params Keys[] keys)
+        {
+            heldKeys.Clear();
+            heldKeys.AddRange(keys);
+            Game.RunOneFrame();
+        }
+
+        /// <summary>Runs frames with these keys held.</summary>
+        public void Hold(int frames, params Keys[] keys)
+        {
+            for (int i = 0; i < frames && !Exited; i++)
+                Frame(keys);
+        }
+
+        /// <summary>Presses and releases each key in turn.</summary>
+        public void Press(params Keys[] keys)
+        {
+            foreach (Keys key in keys)
+            {
+                Frame(key);
+                Frame();
+            }
+        }
+
+        /// <summary>Runs frames with no key held until the condition holds; fails past the limit.</summary>
+        public void RunUntil(Func<bool> condition, int limit, params Keys[] keys)
+        {
+            for (int i = 0; i < limit; i++)
+            {
+                if (condition())
+                    return;
+                Frame(keys);
+            }
+            Assert.True(condition(), "condition not reached in " + limit + " frames; state " + State);
+        }
+
+        public string ErrorLog
+        {
+            get { return File.Exists("error.log") ? File.ReadAllText("error.log") : ""; }
+        }
+
+        public void Dispose()
+        {
+            heldKeys.Clear();
+            Game.Dispose();
+            Directory.SetCurrentDirectory(oldFolder);
+        }
+    }
+}
