@@ -24,6 +24,9 @@ namespace Call.Tests
         public GameMain Game { get; private set; }
         public string Folder { get; private set; }
         public bool Exited { get; private set; }
+        /// <summary>Draws one frame in this many (software OpenGL is slow); every frame updates.</summary>
+        public int DrawEvery { get; set; }
+        private int frameCount;
 
         public GameDriver() : this(NewFolder()) { }
 
@@ -53,9 +56,32 @@ namespace Call.Tests
             get { return ((GameStates)typeof(GameMain).GetField("gameStates", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Game)).CurrentState; }
         }
 
-        public T Field<T>(object owner, string name)
+        public static T Field<T>(object owner, string name)
         {
             return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
+        public static void SetField(object owner, string name, object value)
+        {
+            owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(owner, value);
+        }
+
+        public static object Call(object owner, string name, params object[] args)
+        {
+            return owner.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, args);
+        }
+
+        /// <summary>The gameplay's phase (StateGameplay.GamePhases) by name, or "" outside play.</summary>
+        public string Phase
+        {
+            get { return State is StateGameplay ? Field<object>(State, "currentPhase").ToString() : ""; }
+        }
+
+        /// <summary>Puts a state in the state machine, as another state's Update would return it.</summary>
+        public void Start(IGameState state)
+        {
+            var states = (GameStates)typeof(GameMain).GetField("gameStates", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Game);
+            SetField(states, "currentState", state);
         }
 
         /// <summary>Runs one frame with these keys held.</summary>
@@ -63,6 +89,8 @@ namespace Call.Tests
         {
             heldKeys.Clear();
             heldKeys.AddRange(keys);
+            if (DrawEvery > 1 && frameCount++ % DrawEvery != 0)
+                Game.SuppressDraw();
             Game.RunOneFrame();
         }
 

@@ -1611,6 +1611,7 @@ namespace DALBEREN.Call.Game
 						{
 							sound.PlaySound("sfx-menu_accept.wav");
 							GameData.Instance.IsPlayingReplay = false;
+							GameData.Instance.SaveScore(null);
 							StateMainMenu menu = new StateMainMenu();
 							menu.Initialize(graphics, input, text, sound);
 							return menu;
