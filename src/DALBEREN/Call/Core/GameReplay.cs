@@ -261,6 +261,8 @@ namespace DALBEREN.Call.Core
             difficulty = h.difficulty;
             isPractice = h.isPractice;
             isCompleted = h.isCompleted;
+            finalScore = h.finalScore;
+            date = h.date;
 
             int replayNum = reader.ReadInt32();
 
