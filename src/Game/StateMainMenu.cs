@@ -567,24 +567,31 @@ namespace DALBEREN.Call.Game
             }
         }
 
+        /// <summary>
+        /// The score board of the current difficulty, then the games tried and cleared by each team.
+        /// </summary>
+        private List<string> ScoreLines()
+        {
+            List<string> lines = new List<string>();
+            foreach (DataScore.ScoreEntry e in GameData.Instance.dataScore.scoreboards[difficulty].Entries)
+            {
+                string line = (lines.Count + 1).ToString().PadLeft(2) + " " + e.Name.PadRight(NAME_LENGTH) + " " + e.Score.ToString().PadLeft(10) + " ";
+                if (e.Score > 0)
+                    line += GameData.Instance.GetProperties(e.Character).Name.PadRight(8) + e.Result.PadRight(3) + e.SpellsCapped.ToString().PadLeft(3) + " " + e.Date.ToString("yyyy-MM-dd");
+                lines.Add(line);
+            }
+            foreach (GameData.PlayerChars lead in teams)
+                lines.Add(GameData.Instance.GetProperties(lead).Name.PadRight(8) + " Tried " + GameData.Instance.dataScore.diffTried[lead][difficulty].ToString().PadLeft(4)
+                    + "  Cleared " + GameData.Instance.dataScore.diffBeaten[lead][difficulty].ToString().PadLeft(4));
+            return lines;
+        }
+
         private void DrawScore()
         {
             DrawTitle("Score - " + difficultyNames[difficulty] + "  < >");
-            DataScore.ScoreEntry[] entries = GameData.Instance.dataScore.scoreboards[difficulty].Entries;
-            for (int i = 0; i < entries.Length; i++)
-            {
-                DataScore.ScoreEntry e = entries[i];
-                string line = (i + 1).ToString().PadLeft(2) + " " + e.Name.PadRight(NAME_LENGTH) + " " + e.Score.ToString().PadLeft(10) + " ";
-                if (e.Score > 0)
-                    line += GameData.Instance.GetProperties(e.Character).Name.PadRight(8) + e.Result.PadRight(3) + e.SpellsCapped.ToString().PadLeft(3) + " " + e.Date.ToString("yyyy-MM-dd");
-                text.DrawText(GameFonts.Mono16_White, line, 30, 80 + 24 * i);
-            }
-            for (int i = 0; i < teams.Length; i++)
-            {
-                string line = GameData.Instance.GetProperties(teams[i]).Name.PadRight(8) + " Tried " + GameData.Instance.dataScore.diffTried[teams[i]][difficulty].ToString().PadLeft(4)
-                    + "  Cleared " + GameData.Instance.dataScore.diffBeaten[teams[i]][difficulty].ToString().PadLeft(4);
-                text.DrawText(GameFonts.Mono16_Purple, line, 30, 340 + 24 * i);
-            }
+            List<string> lines = ScoreLines();
+            for (int i = 0; i < lines.Count; i++)
+                text.DrawText(i < 10 ? GameFonts.Mono16_White : GameFonts.Mono16_Purple, lines[i], 30, 80 + 24 * i + (i < 10 ? 0 : 20));
         }
 
         private void DrawOptions()

@@ -4,6 +4,7 @@ using System.IO;
 using System.Reflection;
 using DALBEREN.Call;
 using DALBEREN.Call.Game;
+using DALBEREN.Call.Structures;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
@@ -35,6 +36,8 @@ namespace Call.Tests
             Folder = folder;
             Directory.SetCurrentDirectory(folder);
             heldKeys.Clear();
+            // A fresh GameData, as in a new process
+            typeof(GameData).GetField("gameDataObject", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             // A game's Dispose closes OpenAL, which MonoGame opens once a process: open it again
             typeof(SoundEffect).GetMethod("PlatformInitialize", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
             Game = new GameMain();
