@@ -80,6 +80,12 @@ namespace Call.Tests
             get { return State is StateGameplay ? Field<object>(State, "currentPhase").ToString() : ""; }
         }
 
+        /// <summary>The main menu's screen (StateMainMenu.Screens) by name, or "" elsewhere.</summary>
+        public string Screen
+        {
+            get { return State is StateMainMenu ? Field<object>(State, "screen").ToString() : ""; }
+        }
+
         /// <summary>Puts a state in the state machine, as another state's Update would return it.</summary>
         public void Start(IGameState state)
         {

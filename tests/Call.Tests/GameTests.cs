@@ -53,9 +53,9 @@ namespace Call.Tests
                 GameDriver.SetField(game.State, "lives", 0);
                 GameDriver.SetField(game.State, "playerDeathTimer", 1);
                 game.RunUntil(() => game.State is StateMainMenu, 400);
-                Assert.Equal("Name", GameDriver.Field<object>(game.State, "screen").ToString());
+                Assert.Equal("Name", game.Screen);
                 game.Press(Keys.A, Keys.N, Keys.N, Keys.A, Keys.Back, Keys.D1, Keys.Enter);
-                Assert.Equal("SaveReplay", GameDriver.Field<object>(game.State, "screen").ToString());
+                Assert.Equal("SaveReplay", game.Screen);
                 Assert.Equal("", game.ErrorLog);
             }
             using (var game = new GameDriver(folder))
@@ -85,7 +85,7 @@ namespace Call.Tests
                 game.Start(ending);
                 game.RunUntil(() => game.State is StateCredits, 20000, Keys.LeftControl);
                 game.RunUntil(() => game.State is StateMainMenu, 20000, Keys.LeftControl);
-                Assert.Equal("SaveReplay", GameDriver.Field<object>(game.State, "screen").ToString());
+                Assert.Equal("SaveReplay", game.Screen);
                 Assert.Equal(2, GameDriver.Field<int>(game.State, "difficulty"));
                 Assert.Equal("", game.ErrorLog);
             }

@@ -13,11 +13,6 @@ namespace Call.Tests
 {
     public class OptionsTests
     {
-        private static string Screen(GameDriver game)
-        {
-            return GameDriver.Field<object>(game.State, "screen").ToString();
-        }
-
         [Fact]
         public void TheScoreScreenShowsWhatTheBoardsHold()
         {
@@ -30,7 +25,7 @@ namespace Call.Tests
                 score.diffTried[GameData.PlayerChars.Melanie][1] = 4;
                 score.diffBeaten[GameData.PlayerChars.Melanie][1] = 2;
                 game.Press(Keys.Up, Keys.Up, Keys.Up, Keys.Z);
-                Assert.Equal("Score", Screen(game));
+                Assert.Equal("Score", game.Screen);
                 var lines = (List<string>)GameDriver.Call(game.State, "ScoreLines");
                 Assert.Equal(14, lines.Count);
                 Assert.Equal(" 1 FIRST          900000 Lin     C   12 2026-12-09", lines[0]);
@@ -43,7 +38,7 @@ namespace Call.Tests
                 game.Press(Keys.Right, Keys.Right);
                 Assert.Equal(0, GameDriver.Field<int>(game.State, "difficulty"));
                 game.Press(Keys.X);
-                Assert.Equal("Top", Screen(game));
+                Assert.Equal("Top", game.Screen);
             }
         }
 
@@ -54,14 +49,14 @@ namespace Call.Tests
             using (var game = new GameDriver(folder))
             {
                 game.Press(Keys.Up, Keys.Up, Keys.Z);
-                Assert.Equal("Options", Screen(game));
+                Assert.Equal("Options", game.Screen);
                 game.Press(Keys.Z, Keys.Down, Keys.Left, Keys.Left, Keys.Down, Keys.Right);
                 game.Press(Keys.Down, Keys.Down, Keys.Down, Keys.Down, Keys.Down, Keys.Z);
-                Assert.Equal("BindKey", Screen(game));
+                Assert.Equal("BindKey", game.Screen);
                 game.Press(Keys.C);
                 Assert.Equal(Keys.C, GameData.Instance.GetKeyBind(GameKeys.Fire));
                 game.Press(Keys.X);
-                Assert.Equal("Top", Screen(game));
+                Assert.Equal("Top", game.Screen);
             }
             using (var game = new GameDriver(folder))
             {

@@ -11,11 +11,6 @@ namespace Call.Tests
 {
     public class PracticeTests
     {
-        private static string Screen(GameDriver game)
-        {
-            return GameDriver.Field<object>(game.State, "screen").ToString();
-        }
-
         [Fact]
         public void PracticePlaysTheChosenStageAndRecordsItsHighScore()
         {
@@ -25,7 +20,7 @@ namespace Call.Tests
                 game.DrawEvery = 10;
                 GameData.Instance.dataScore.highestReachedStage[GameData.PlayerChars.Melanie][2] = 3;
                 game.Press(Keys.Down, Keys.Down, Keys.Z, Keys.Down, Keys.Z, Keys.Down, Keys.Down, Keys.Z);
-                Assert.Equal("Stage", Screen(game));
+                Assert.Equal("Stage", game.Screen);
                 Assert.Equal(3, GameDriver.Call(game.State, "ItemCount"));
                 game.Press(Keys.Down, Keys.Z);
                 Assert.IsType<StateGameplay>(game.State);
@@ -40,7 +35,7 @@ namespace Call.Tests
                 game.Hold(120);
                 game.Press(Keys.Z);
                 Assert.IsType<StateMainMenu>(game.State);
-                Assert.Equal("SaveReplay", Screen(game));
+                Assert.Equal("SaveReplay", game.Screen);
                 Assert.Equal("", game.ErrorLog);
             }
             using (var game = new GameDriver(folder))
@@ -58,7 +53,7 @@ namespace Call.Tests
             {
                 GameData.Instance.dataScore.highestReachedStage[GameData.PlayerChars.Lin][0] = 6;
                 game.Press(Keys.Down, Keys.Down, Keys.Z, Keys.Up, Keys.Z, Keys.Up, Keys.Z);
-                Assert.Equal("Stage", Screen(game));
+                Assert.Equal("Stage", game.Screen);
                 Assert.Equal(6, GameDriver.Call(game.State, "ItemCount"));
                 game.Press(Keys.X, Keys.X, Keys.Down, Keys.Z, Keys.Z);
                 Assert.Equal(1, GameDriver.Call(game.State, "ItemCount"));
@@ -83,7 +78,7 @@ namespace Call.Tests
                 game.Hold(30);
                 game.Press(Keys.Escape, Keys.Down, Keys.Down, Keys.Z);
                 game.RunUntil(() => game.State is StateMainMenu, 300);
-                Assert.Equal("Spell", Screen(game));
+                Assert.Equal("Spell", game.Screen);
                 Assert.Equal(2, GameDriver.Field<int>(game.State, "difficulty"));
                 Assert.Equal(GameData.EnemyAtks.GarS1 - GameData.EnemyAtks.Test, GameDriver.Field<int>(game.State, "cursor"));
                 Assert.Equal("", game.ErrorLog);

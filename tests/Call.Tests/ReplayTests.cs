@@ -10,11 +10,6 @@ namespace Call.Tests
 {
     public class ReplayTests
     {
-        private static string Screen(GameDriver game)
-        {
-            return GameDriver.Field<object>(game.State, "screen").ToString();
-        }
-
         private static Keys[] Pattern(int frame)
         {
             Keys move = frame % 90 < 30 ? Keys.Left : frame % 90 < 60 ? Keys.Up : Keys.Right;
@@ -43,7 +38,7 @@ namespace Call.Tests
                 Assert.True(score > 0);
                 game.Hold(10);
                 game.Press(Keys.R, Keys.E, Keys.C, Keys.Enter, Keys.Down, Keys.Z);
-                Assert.Equal("Replays", Screen(game));
+                Assert.Equal("Replays", game.Screen);
                 Assert.True(File.Exists("replay01.rpy"));
 
                 var header = GameReplay.LoadReplayHeader(null, "replay01.rpy");
@@ -60,7 +55,7 @@ namespace Call.Tests
                 Assert.Null(shown[1]);
 
                 game.Press(Keys.Down, Keys.Z);
-                Assert.Equal("Replays", Screen(game));
+                Assert.Equal("Replays", game.Screen);
                 game.Press(Keys.Up, Keys.Z, Keys.Z);
                 Assert.IsType<StateGameplay>(game.State);
                 Assert.True(GameData.Instance.IsPlayingReplay);
@@ -71,7 +66,7 @@ namespace Call.Tests
                     game.Frame(Keys.LeftControl);
                 }
                 Assert.Equal(score, replayed);
-                Assert.Equal("Replays", Screen(game));
+                Assert.Equal("Replays", game.Screen);
                 Assert.False(GameData.Instance.IsPlayingReplay);
                 Assert.Equal("", game.ErrorLog);
             }
@@ -155,11 +150,11 @@ namespace Call.Tests
             {
                 RecordTwoStages(new InputHelper()).SaveReplay(null, "replay03.rpy");
                 game.Press(Keys.Down, Keys.Down, Keys.Down, Keys.Down, Keys.Z);
-                Assert.Equal("Replays", Screen(game));
+                Assert.Equal("Replays", game.Screen);
                 game.Press(Keys.Z);
-                Assert.Equal("Replays", Screen(game));
+                Assert.Equal("Replays", game.Screen);
                 game.Press(Keys.Down, Keys.Down, Keys.Z);
-                Assert.Equal("ReplayStage", Screen(game));
+                Assert.Equal("ReplayStage", game.Screen);
                 Assert.Equal(2, GameDriver.Call(game.State, "ItemCount"));
                 game.Press(Keys.Down);
                 game.Frame(Keys.Z);
