@@ -29,7 +29,12 @@ namespace Call.Tests
         public int DrawEvery { get; set; }
         private int frameCount;
 
-        public GameDriver() : this(NewFolder()) { }
+        private bool ownsFolder;
+
+        public GameDriver() : this(NewFolder())
+        {
+            ownsFolder = true;
+        }
 
         public GameDriver(string folder)
         {
@@ -142,6 +147,8 @@ namespace Call.Tests
             heldKeys.Clear();
             Game.Dispose();
             Directory.SetCurrentDirectory(oldFolder);
+            if (ownsFolder)
+                Directory.Delete(Folder, true);
         }
     }
 }
