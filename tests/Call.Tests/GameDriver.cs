@@ -91,6 +91,13 @@ namespace Call.Tests
             get { return State is StateMainMenu ? Field<object>(State, "screen").ToString() : ""; }
         }
 
+        /// <summary>Initializes a state with the game's own helpers, as another state would.</summary>
+        public void Initialize(IGameState state)
+        {
+            state.Initialize(Field<DALBEREN.Call.Core.GraphicsHelper>(Game, "graphics"), Field<DALBEREN.Call.Core.InputHelper>(Game, "input"),
+                Field<DALBEREN.Call.Core.TextHelper>(Game, "text"), Field<DALBEREN.Call.Core.SoundHelper>(Game, "sound"));
+        }
+
         /// <summary>Puts a state in the state machine, as another state's Update would return it.</summary>
         public void Start(IGameState state)
         {

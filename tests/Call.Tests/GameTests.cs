@@ -78,10 +78,7 @@ namespace Call.Tests
                 GameData.Instance.DifficultySetting = GameData.Difficulty.Hard;
                 GameData.Instance.CurrentCharacter = GameData.PlayerChars.Melanie;
                 var ending = new StateEnding(-1);
-                ending.Initialize(GameDriver.Field<DALBEREN.Call.Core.GraphicsHelper>(game.Game, "graphics"),
-                    GameDriver.Field<DALBEREN.Call.Core.InputHelper>(game.Game, "input"),
-                    GameDriver.Field<DALBEREN.Call.Core.TextHelper>(game.Game, "text"),
-                    GameDriver.Field<DALBEREN.Call.Core.SoundHelper>(game.Game, "sound"));
+                game.Initialize(ending);
                 game.Start(ending);
                 game.RunUntil(() => game.State is StateCredits, 20000, Keys.LeftControl);
                 game.RunUntil(() => game.State is StateMainMenu, 20000, Keys.LeftControl);

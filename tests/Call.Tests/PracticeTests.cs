@@ -112,8 +112,7 @@ namespace Call.Tests
             {
                 GameData.Instance.CurrentStage = 1;
                 var play = new StateGameplay();
-                play.Initialize(GameDriver.Field<GraphicsHelper>(game.Game, "graphics"), GameDriver.Field<InputHelper>(game.Game, "input"),
-                    GameDriver.Field<TextHelper>(game.Game, "text"), GameDriver.Field<SoundHelper>(game.Game, "sound"));
+                game.Initialize(play);
                 play.StartAttackTest(attack);
                 game.Start(play);
                 game.Frame();
