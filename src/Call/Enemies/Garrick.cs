@@ -258,7 +258,7 @@ namespace DALBEREN.Call.Structures.Enemies
                     for (int j = 0; j < gap; j++)
                     {
                         float y = Tools.GetRandom() * 440;
-                        float angle = 85 + 10 * Tools.GetRandom();
+                        float angle = Tools.DegToRad(85 + 10 * Tools.GetRandom());
                         if (i == 1) angle += (float)Math.PI;
 
                         Bullet bullet = CreateBullet();
