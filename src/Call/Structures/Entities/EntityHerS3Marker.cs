@@ -27,6 +27,9 @@ namespace DALBEREN.Call.Structures.Entities {
                 this.Opacity = lifeTimer % 10 < 5 ? 255 : 0;
                 return;
             }
+            if (lifeTimer == 90) {
+                this.Opacity = 255;
+            }
             if (lifeTimer > 180) {
                 this.Opacity -= 4;
                 if (this.Opacity <= 0) {
