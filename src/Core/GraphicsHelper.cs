@@ -72,6 +72,9 @@ namespace DALBEREN.Call.Core
                 catch (Exception e)
                 {
                     Tools.WriteErrorReport("Error writing screenshot: " + e.StackTrace);
+                    graphics.GraphicsDevice.SetRenderTarget(null);
+                    screenshotTarget = null;
+                    return;
                 }
             }
             int index = 1;
