@@ -861,6 +861,7 @@ namespace DALBEREN.Call.Structures.Enemies
                         Bullet_Ex.BulletPropSet prop;
                         prop = new Bullet_Ex.BulletPropSet();
                         prop.timer = 30;
+                        bullet.AddPropSet(prop);
                         prop = new Bullet_Ex.BulletPropSet();
                         prop.speedChange = -0.5f;
                         prop.speedLimit = 1.25f;
