@@ -96,6 +96,7 @@ namespace DALBEREN.Call.Core
         {
             // Update All The Key States
             UpdateKeyboardState();
+            UpdateGamepadState();
             if (EnableReplay)
             {
                 Replay.Update(!GameData.Instance.IsPlayingReplay);
