@@ -164,8 +164,8 @@ namespace DALBEREN.Call.Structures
                     base.Draw();
                 }
             }
-            X = tempX;
-            Y = tempY;
+            base.X = tempX;
+            base.Y = tempY;
 
             if (MovetypeY == BGMoveTypes.Wrap)
             {
@@ -175,8 +175,8 @@ namespace DALBEREN.Call.Structures
                     Y = Y + SourceRectangle.Height;
                 base.Draw();
             }
-            X = tempX;
-            Y = tempY;
+            base.X = tempX;
+            base.Y = tempY;
         }
     }
 }
