@@ -211,6 +211,7 @@ namespace DALBEREN.Call.Structures.Dialogue
             // check if we went through the end of the dialogue
             if (commandListIndex >= commandList.Count)
             {
+                GameData.Instance.IsDialogueShowing = false;
                 IsFinished = true;
                 return;
             }
@@ -663,9 +664,10 @@ namespace DALBEREN.Call.Structures.Dialogue
                     //no matter what, wait to split until it's a reasonable length
                     if (i - segmentStartIndex > charCountPerLine)
                     {
-                        string textString = currentText.Substring(segmentStartIndex, lastSpace - segmentStartIndex);
+                        bool hasSpace = lastSpace > segmentStartIndex;
+                        string textString = currentText.Substring(segmentStartIndex, (hasSpace ? lastSpace : i) - segmentStartIndex);
                         text.DrawText(GameFonts.Mono16_White, textString, 55, (348 + lineNum * 19), text_opacity);
-                        i = lastSpace + 1;
+                        i = hasSpace ? lastSpace + 1 : i;
                         segmentStartIndex = i;
                         lineNum++;
                     }
