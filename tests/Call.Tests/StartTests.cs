@@ -66,5 +66,17 @@ namespace Call.Tests
                 Assert.True(File.Exists(Path.Combine("Screenshots", "screenshot002.png")));
             }
         }
+
+        [Fact]
+        public void HomeWhereTheScreenshotsFolderCannotBeMadeLogsItAndTheGameGoesOn()
+        {
+            using (var game = new GameDriver())
+            {
+                File.WriteAllText("Screenshots", "");
+                game.Press(Keys.Home, Keys.Home);
+                Assert.Contains("Error writing screenshot", game.ErrorLog);
+                Assert.Equal("Top", game.Screen);
+            }
+        }
     }
 }
