@@ -3,7 +3,9 @@ using System.Collections.Generic;
 using DALBEREN.Call.Core;
 using DALBEREN.Call.Game;
 using DALBEREN.Call.Structures;
+using DALBEREN.Call.Structures.Bullets;
 using DALBEREN.Call.Structures.Enemies;
+using DALBEREN.Call.Structures.Entities;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
 
@@ -110,17 +112,60 @@ namespace Call.Tests
         {
             using (var game = new GameDriver())
             {
-                GameData.Instance.CurrentStage = 1;
-                var play = new StateGameplay();
-                game.Initialize(play);
-                play.StartAttackTest(attack);
-                game.Start(play);
+                StateGameplay play = StartAttack(game, attack);
                 game.Frame();
                 List<Enemy> enemies = GameDriver.Field<List<Enemy>>(play, "enemyList");
                 Assert.IsType(enemy, enemies[0]);
                 Assert.Equal(attack == GameData.EnemyAtks.RomS5 ? 2 : 1, enemies.Count);
                 Assert.Equal("", game.ErrorLog);
             }
+        }
+
+        [Fact]
+        public void AttacksFireTheirBulletsTheWayTheirPatternsSay()
+        {
+            using (var game = new GameDriver())
+            {
+                game.DrawEvery = 10;
+                List<Bullet> bullets = GameDriver.Field<List<Bullet>>(StartAttack(game, GameData.EnemyAtks.GarS2), "bulletList");
+                Predicate<Bullet> sideBullet = b => b.BulletType == BulletTypes.Oval && b.BulletColor == BulletColor.Red;
+                game.RunUntil(() => bullets.Exists(sideBullet), 600);
+                game.Hold(20);
+                List<Bullet> sideBullets = bullets.FindAll(sideBullet);
+                foreach (Bullet b in sideBullets)
+                    Assert.True(Math.Sin(b.BulletAngle) * (b.X < 190 ? 1 : -1) > 0.99, "a side bullet at x " + b.X + " flies at " + b.BulletAngle);
+            }
+            using (var game = new GameDriver())
+            {
+                game.DrawEvery = 10;
+                StateGameplay play = StartAttack(game, GameData.EnemyAtks.Mel1);
+                game.RunUntil(() => game.Phase == "Attack", 600);
+                Enemy melanie = GameDriver.Field<List<Enemy>>(play, "enemyList")[0];
+                game.RunUntil(() => GameDriver.Field<int>(melanie, "attackPhase") == 2, 600);
+                game.Hold(10);
+                List<Bullet> pellets = GameDriver.Field<List<Bullet>>(play, "bulletList").FindAll(b => b is Bullet_Ex && b.BulletType == BulletTypes.Pellet);
+                Assert.NotEmpty(pellets);
+                foreach (Bullet b in pellets)
+                    Assert.True(b.Speed >= 7, "a pellet slowed to " + b.Speed + " in its first 30 frames");
+            }
+            using (var game = new GameDriver())
+            {
+                game.DrawEvery = 10;
+                List<GameEntity> entities = GameDriver.Field<List<GameEntity>>(StartAttack(game, GameData.EnemyAtks.HerS3), "entityList");
+                game.RunUntil(() => entities.Exists(e => e is EntityHerS3Marker), 600);
+                game.Hold(100);
+                Assert.Equal(255, entities.Find(e => e is EntityHerS3Marker).Opacity);
+            }
+        }
+
+        private static StateGameplay StartAttack(GameDriver game, GameData.EnemyAtks attack)
+        {
+            GameData.Instance.CurrentStage = 1;
+            var play = new StateGameplay();
+            game.Initialize(play);
+            play.StartAttackTest(attack);
+            game.Start(play);
+            return play;
         }
     }
 }
