@@ -61,7 +61,7 @@ namespace DALBEREN.Call.Core
         public virtual float Angle
         {
             get { return angle; }
-            set { angle = (float)value; }
+            set { angle = value; }
         }
 
         /// <summary>

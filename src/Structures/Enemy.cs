@@ -84,7 +84,7 @@ namespace DALBEREN.Call.Structures
 
                 if (GameData.Instance.GetProperties(CurrentAttack).isSurvival())
                 {
-                    return (int)GameData.Instance.GetProperties(CurrentAttack).Bonus;
+                    return GameData.Instance.GetProperties(CurrentAttack).Bonus;
                 }
                 else
                 {

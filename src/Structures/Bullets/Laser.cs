@@ -181,16 +181,16 @@ namespace DALBEREN.Call.Structures.Bullets
             float amt = 0.125f;
 
             if (timer > 360)
-                speed = (float)Math.Min(speed + amt / 15, 0);
+                speed = Math.Min(speed + amt / 15, 0);
 
             else if (timer > 210)
-                speed = (float)Math.Max(speed - amt / 15, -amt);
+                speed = Math.Max(speed - amt / 15, -amt);
 
             else if (timer > 150)
-                speed = (float)Math.Max(speed - amt / 15, 0);
+                speed = Math.Max(speed - amt / 15, 0);
 
             else if (timer > 60)
-                speed = (float)Math.Min(speed + amt / 15, amt);
+                speed = Math.Min(speed + amt / 15, amt);
 
             if (timer == 60 || timer == 210)
                 sound.PlaySound(Constants.SND_LASER1);

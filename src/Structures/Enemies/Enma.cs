@@ -178,15 +178,15 @@ namespace DALBEREN.Call.Structures.Enemies
             switch (this.CurrentAttack)
             {
                 case GameData.EnemyAtks.Enm1:
-                    this.attackWait = (int)MoveToInFrames(190, 70, 30);
+                    this.attackWait = MoveToInFrames(190, 70, 30);
                     break;
 
                 case GameData.EnemyAtks.EnmS5:
-                    this.attackWait = (int)MoveToInFrames(190, 220, 30);
+                    this.attackWait = MoveToInFrames(190, 220, 30);
                     break;
 
                 default:
-                    this.attackWait = (int)MoveToInFrames(190, 100, 30);
+                    this.attackWait = MoveToInFrames(190, 100, 30);
 
                     break;
             }

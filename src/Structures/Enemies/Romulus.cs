@@ -440,7 +440,7 @@ namespace DALBEREN.Call.Structures.Enemies
 				if (timer % 4 == 0)
 				{
 					if (timer % 4 == 0) sound.PlaySound("sfx-attack4.wav");
-					for (int i = 0, j = (int)Tools.SwitchForDifficulty(16, 22, 27); i < j; i++)
+					for (int i = 0, j = Tools.SwitchForDifficulty(16, 22, 27); i < j; i++)
 					{
 						Bullet_Ex b = CreateBullet_Ex();
 						float r = Tools.GetRandom(3);
@@ -565,11 +565,11 @@ namespace DALBEREN.Call.Structures.Enemies
 					attackPhase = 0;
 				}
 			}
-			if (timer % (int)Tools.SwitchForDifficulty(20, 16, 12) == 0)
+			if (timer % Tools.SwitchForDifficulty(20, 16, 12) == 0)
 			{
 				this.sound.PlaySound("sfx-attack2.wav");
 				float rot = Tools.GetRandom(360);
-				int r = (int)Tools.SwitchForDifficulty(25, 30, 35);
+				int r = Tools.SwitchForDifficulty(25, 30, 35);
 				float x = Tools.GetSine(timer, 190, 165, 173.316f) + Tools.GetRandom(25) - 12.5f;
 				for (int i = 0; i < r; i++)
 				{
@@ -797,7 +797,7 @@ namespace DALBEREN.Call.Structures.Enemies
 			if (timer > 90 && timer % 30 == 0)
 			{
 				this.sound.PlaySound("sfx-attack4.wav");
-				int amt = (int)Tools.SwitchForDifficulty(12, 17, 22);
+				int amt = Tools.SwitchForDifficulty(12, 17, 22);
 				for (int i = 0; i < amt; i++)
 				{
 					Bullet b = CreateBullet();
@@ -912,7 +912,7 @@ namespace DALBEREN.Call.Structures.Enemies
 				if (timer % 2 == 0)
 				{
 					this.sound.PlaySound("sfx-attack3.wav");
-					int amt = (int)Tools.SwitchForDifficulty(7, 8, 9);
+					int amt = Tools.SwitchForDifficulty(7, 8, 9);
 					for (int i = 0; i < amt; i++)
 					{
 						Bullet_Ex b = CreateBullet_Ex();
@@ -961,7 +961,7 @@ namespace DALBEREN.Call.Structures.Enemies
 			if (timer % 4 == 0)
 			{
 				this.sound.PlaySound("sfx-attack3.wav");
-				int amt = (int)Tools.SwitchForDifficulty(15, 22, 26);
+				int amt = Tools.SwitchForDifficulty(15, 22, 26);
 				for (int i = 0; i < amt; i++)
 				{
 					Bullet b = CreateBullet();

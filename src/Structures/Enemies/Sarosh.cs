@@ -533,13 +533,13 @@ namespace DALBEREN.Call.Structures.Enemies
                             bullet.X = 75;
                             bullet.Y = 0;
                             bullet.BulletAngle = Tools.DegToRad(Tools.GetSine
-                                (timer + start, (int)Tools.SwitchForDifficulty(180+10, 180+5, 180), 25, 360));
+                                (timer + start, Tools.SwitchForDifficulty(180+10, 180+5, 180), 25, 360));
                             break;
                         case 1:
                             bullet.X = 305;
                             bullet.Y = 0;
                             bullet.BulletAngle = Tools.DegToRad(Tools.GetSine
-                                (timer + start,(int)Tools.SwitchForDifficulty(180-10, 180-5, 180), -25, 360));
+                                (timer + start,Tools.SwitchForDifficulty(180-10, 180-5, 180), -25, 360));
                             break;
                         case 2:
                             bullet.X = 0;

@@ -46,7 +46,7 @@ namespace DALBEREN.Call.Structures.Entities
             this.lifeTimer--;
             if (this.lifeTimer > 0)
             {
-                this.Opacity = (int)Math.Min(255 + 1, this.Opacity + 15);
+                this.Opacity = Math.Min(255 + 1, this.Opacity + 15);
             }
             else
             {

@@ -26,10 +26,10 @@ namespace DALBEREN.Call.Structures.Geom
         /// <summary>Constructor</summary>
         public CollRectangle(float x1, float y1, float x2, float y2)
         {
-            this.X1 = (float)Math.Min(x1, x2);
-            this.Y1 = (float)Math.Min(y1, y2);
-            this.X2 = (float)Math.Max(x1, x2);
-            this.Y2 = (float)Math.Max(y1, y2);
+            this.X1 = Math.Min(x1, x2);
+            this.Y1 = Math.Min(y1, y2);
+            this.X2 = Math.Max(x1, x2);
+            this.Y2 = Math.Max(y1, y2);
         }
 
         // Just assume that the rectangle is the only thing that has scaling, we don't need scaling with circles
