@@ -6,11 +6,6 @@ using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
-using XnaColor = Microsoft.Xna.Framework.Color;
-using XnaVector2 = Microsoft.Xna.Framework.Vector2;
-using XnaVector3 = Microsoft.Xna.Framework.Vector3;
-using XnaVector4 = Microsoft.Xna.Framework.Vector4;
-using XnaRectangle = Microsoft.Xna.Framework.Rectangle;
 
 namespace DALBEREN.Call.Structures.Dialogue
 {
