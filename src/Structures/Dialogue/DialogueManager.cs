@@ -667,7 +667,7 @@ namespace DALBEREN.Call.Structures.Dialogue
                         bool hasSpace = lastSpace > segmentStartIndex;
                         string textString = currentText.Substring(segmentStartIndex, (hasSpace ? lastSpace : i) - segmentStartIndex);
                         text.DrawText(GameFonts.Mono16_White, textString, 55, (348 + lineNum * 19), text_opacity);
-                        i = hasSpace ? lastSpace + 1 : i;
+                        if (hasSpace) i = lastSpace + 1;
                         segmentStartIndex = i;
                         lineNum++;
                     }
